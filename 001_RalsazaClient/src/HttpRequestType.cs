@@ -1,0 +1,10 @@
+namespace Ralsaza.Client
+{
+    public enum HttpRequestType
+    {
+        Get,
+        Put,
+        Post,
+        Delete
+    }
+}

@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace Ralsaza.Client
+{
+    public interface IThreadHandler
+    {
+        CultureInfo CurrentCulture { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ralsaza.Client
+{
+    public enum MessageType : byte
+    {
+        Error,
+        Info
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralsaza.Client.Model
+{
+    public enum KeyType : byte
+    {
+        Key,
+        Code,
+        ServiceKey,
+        UnblockableKey
+    }
+}

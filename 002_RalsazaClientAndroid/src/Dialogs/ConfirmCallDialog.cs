@@ -1,0 +1,41 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Support.V4.App;
+
+namespace Ralsaza.Client.Android.Dialogs
+{
+    sealed class ConfirmCallDialog : global::Android.Support.V4.App.DialogFragment
+    {
+        private readonly string _journumber;
+        private readonly Action<string> _callAction;
+
+        public ConfirmCallDialog(string journumber, Action<string> callAction)
+        {
+            _journumber = journumber;
+            _callAction = callAction;
+        }
+
+        public override Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+			return new AlertDialog.Builder(Activity)
+				.SetTitle(Strings.DialQuestion)
+				.SetMessage(Strings.DialJournumber)
+				.SetNegativeButton(Strings.Cancel, OnCancelClicked)
+				.SetPositiveButton(Strings.Dial, OnConfirmClicked)
+				.Create();
+        }
+
+        private void OnCancelClicked(object sender, DialogClickEventArgs e)
+        {
+            Dismiss();
+        }
+
+        private void OnConfirmClicked(object sender, DialogClickEventArgs e)
+        {
+            _callAction(_journumber);
+            Dismiss();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Ralsaza.Client.Android.Activities.Passage.ApiV0;
+using Ralsaza.Client.Android.Widgets;
+using Ralsaza.Client.Model;
+using global::Android.Views;
+using dm = Ralsaza.Client.Android.Widgets.DoormanActionBar;
+
+namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
+{
+    abstract class TabPassageBase : TabBase
+    {
+        protected abstract dm.Data ActionBarData { get; }
+
+        LockActivity LockActivity
+        {
+            get { return Activity as LockActivity; }
+        }
+
+        public void OnSelected(LockActivity activity)
+        {
+            activity.UpdateActionBar(ActionBarData);
+        }
+
+        protected override void Reload()
+        {
+            OnSelected(LockActivity);
+        }
+
+        protected void OpenMenu()
+        {
+            LockActivity.OpenMenu();
+        }
+    }
+}
