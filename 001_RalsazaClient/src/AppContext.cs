@@ -5,7 +5,6 @@ using System.Globalization;
 using Ralsaza.Client.Model;
 using Ralsaza.Client.Services;
 using Ralsaza.Client.Services.Implementation;
-using Ralsaza.Client.Services.Implementation.Serialization;
 
 namespace Ralsaza.Client
 {

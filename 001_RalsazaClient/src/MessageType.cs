@@ -3,6 +3,8 @@ namespace Ralsaza.Client
     public enum MessageType : byte
     {
         Error,
-        Info
+        Info,
+        Warning,
+        Failure
     }
 }

@@ -5,6 +5,7 @@ namespace Ralsaza.Client.Model
         Key,
         Code,
         ServiceKey,
-        UnblockableKey
+        UnblockableKey,
+        SpareKey
     }
 }

@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using Ralsaza.Client.Model;
 using Ralsaza.Client.Monad;
 using Ralsaza.Client.Services;
-using Ralsaza.Client.Strings;
-using Ralsaza.Client.Utilities;
 
 namespace Ralsaza.Client.Api.Implementation
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Ralsaza.Client.Api.ApiV1;
 using Ralsaza.Client.ApiV1.Model.Passage;
-using Ralsaza.Client.ApiV1.Model.Passage.KeyUp;
 using Ralsaza.Client.Monad;
 using Ralsaza.Client.Model;
 using Ralsaza.Client.Services;

@@ -195,7 +195,7 @@ namespace Ralsaza.Client.ApiV1.Services
         /// belong to. If two functions share a Type, the first in module order wins. If none match,
         /// the error message names the type that was asked for.
         /// </summary>
-        private Either<ErrorResponse, Model.Function> GetFunction(string functionType)
+        private Either<ErrorResponse, Function> GetFunction(string functionType)
         {
             var func =
                 Context.Modules.SelectMany(module => module.Functions, (module, f) => new {module, f})
@@ -203,7 +203,7 @@ namespace Ralsaza.Client.ApiV1.Services
                     .Select(e => e.f)
                     .FirstOrDefault();
             if (func != null) return func.ToEither();
-            return new Either<ErrorResponse, Model.Function>(new ErrorResponse()
+            return new Either<ErrorResponse, Function>(new ErrorResponse()
             {
                 ErrorMessage = string.Format("Unknown function: '{0}'", functionType)
             });
@@ -213,22 +213,22 @@ namespace Ralsaza.Client.ApiV1.Services
         /// Keeps the found function's Type and Access but swaps in the given URL, in a new Function
         /// object.
         /// </summary>
-        private Either<ErrorResponse, Model.Function> GetFunction(string functionType, string url)
+        private Either<ErrorResponse, Function> GetFunction(string functionType, string url)
         {
             return GetFunction(functionType)
-                .Select(function => new Model.Function() {Type = function.Type, Access = function.Access, Url = url});
+                .Select(function => new Function() {Type = function.Type, Access = function.Access, Url = url});
         }
 
         /// <summary>
         /// The object is formatted onto the end of the URL after a slash. For example, a URL ending
         /// in "keys" with the object 12 gives "keys/12".
         /// </summary>
-        private Either<ErrorResponse, Model.Function> GetFunctionWithAppend<T>(string functionType, T @object)
+        private Either<ErrorResponse, Function> GetFunctionWithAppend<T>(string functionType, T @object)
         {
             return GetFunction(functionType)
                 .Select(
                     function =>
-                        new Model.Function()
+                        new Function()
                         {
                             Type = function.Type,
                             Access = function.Access,
