@@ -4,7 +4,6 @@ using System.Threading;
 using Android.App;
 using Android.Content;
 using Ralsaza.Client.Android.Activities.Base;
-using Ralsaza.Client.Android.Rest;
 using Ralsaza.Client.Android.Services;
 using Ralsaza.Client.Model;
 using Ralsaza.Client.Services;

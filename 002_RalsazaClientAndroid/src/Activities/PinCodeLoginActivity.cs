@@ -6,7 +6,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Ralsaza.Client.Android.AppExtensions;
 using Ralsaza.Client.Android.Activities.Base;
 using Ralsaza.Client.Android.Activities.Passage;
 using Ralsaza.Client.Android.Widgets;

@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
-using Ralsaza.Client.Model.Base;
 
 namespace Ralsaza.Client.Android.Dialogs
 {

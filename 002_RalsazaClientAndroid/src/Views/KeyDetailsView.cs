@@ -2,7 +2,6 @@ namespace Ralsaza.Client.Android.Views
 {
     using Ralsaza.Client.ApiV1.Model.Passage;
     using Ralsaza.Client.Android.Widgets;
-    using Ralsaza.Client.Language;
     using Ralsaza.Client.Model;
     using global::Android.Content;
     using global::Android.Runtime;
@@ -150,7 +149,7 @@ namespace Ralsaza.Client.Android.Views
         {
             get
             {
-                if (this.Type == KeyType.Card)
+                if (this.Type == KeyType.Code)
                 {
                     var usercode = this.Usercode;
                     return usercode == null ? null : new Code { Value = usercode };
@@ -167,7 +166,7 @@ namespace Ralsaza.Client.Android.Views
 
             set
             {
-                if (this.Type == KeyType.Card)
+                if (this.Type == KeyType.Code)
                 {
                     this.Usercode = value != null ? value.Value : string.Empty;
                 }
@@ -237,7 +236,7 @@ namespace Ralsaza.Client.Android.Views
                 return;
             }
 
-            if (key.Type == KeyType.Card)
+            if (key.Type == KeyType.Code)
             {
                 this.FindViewById<LinearLayout>(Resource.Id.layoutComplementWithPincode).Visibility = ViewStates.Gone;
                 this.FindViewById<LinearLayout>(Resource.Id.layoutUsercode).Visibility = ViewStates.Visible;

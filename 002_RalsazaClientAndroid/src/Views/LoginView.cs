@@ -1,7 +1,6 @@
 namespace Ralsaza.Client.Android.Views
 {
     using Ralsaza.Client.Android.Widgets;
-    using Ralsaza.Client.Language;
     using Ralsaza.Client.Model;
     using global::Android.Content;
     using global::Android.Graphics;

@@ -3,7 +3,6 @@ namespace Ralsaza.Client.Android.Tabs.Usersettings
     using System;
     using Ralsaza.Client.ApiV1.Model;
     using Ralsaza.Client.Android.Dialogs;
-    using Ralsaza.Client.Language;
     using Ralsaza.Client.Model;
     using global::Android.OS;
     using global::Android.Support.V4.App;

@@ -5,7 +5,6 @@ using Android.Preferences;
 using Android.Support.V4.App;
 
 using Ralsaza.Client.Android.Activities.Base;
-using Ralsaza.Client.Android.Exceptions;
 using Ralsaza.Client.Android.Widgets;
 using Java.Lang;
 using System;

@@ -136,7 +136,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 
                 // Active or deactivate button
                 var activateOrDeactivateButton = rowView.FindViewById<Button>(Resource.Id.Passage_Fragment_Keys_KeyView_ActivateButton);
-                activateOrDeactivateButton.Text = key.IsActivated ? Activities.Passage.ApiV0.PassageStrings.Deactivate : Activities.Passage.ApiV0.PassageStrings.Activate;
+                activateOrDeactivateButton.Text = key.IsActivated ? PassageStrings.Deactivate : PassageStrings.Activate;
                 activateOrDeactivateButton.Click += delegate { _activateOrDeactivateAction(key); };
 
                 return rowView;

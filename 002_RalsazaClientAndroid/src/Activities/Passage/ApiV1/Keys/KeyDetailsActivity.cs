@@ -13,7 +13,7 @@ using Java.Interop;
 using Ralsaza.Client.ApiV1.Model.Passage;
 using Ralsaza.Client.Android.Activities.Base;
 using Ralsaza.Client.Android.Views;
-using Ralsaza.Client.Extensions;
+using Ralsaza.Client.Android.Widgets;
 using Ralsaza.Client.Model;
 
 
@@ -36,6 +36,14 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 				return _keyId;
 			}
 		}		
+
+		protected override DoormanActionBar.Data ActionBarData
+		{
+			get
+			{
+				return DoormanActionBar.Data.BackwardAndForward(Resource.Drawable.actionbar_back, OnBack, Resource.Drawable.actionbar_accept, OnSave);
+			}
+		}
 
 		#region Event Handlers
 		[Export]
@@ -60,7 +68,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 			Initialize(Resource.Layout.Activity_Key_Details);
 
 			_viewKeyDetails = FindViewById<KeyDetailsView>(Resource.Id.vKeyDetails);
-			_viewKeyDetails.Type = KeyType.Card;
+			_viewKeyDetails.Type = KeyType.Code;
 			_viewKeyDetails.Name = string.Empty;
 			_viewKeyDetails.Code = null;
 			_viewKeyDetails.Interval = new Interval(null, null);
@@ -108,6 +116,12 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 				return new DateTime(parsedValue.Ticks, DateTimeKind.Utc);
 			}
 			return null;
+		}
+
+		void OnBack()
+		{
+			SetResult(Result.Canceled);
+			Finish();
 		}
 
 		async void OnSave()

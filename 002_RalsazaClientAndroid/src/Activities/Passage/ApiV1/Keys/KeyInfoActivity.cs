@@ -12,11 +12,9 @@ using Java.Lang;
 
 using Ralsaza.Client.ApiV1.Model.Passage;
 using Ralsaza.Client.Model;
-using Ralsaza.Client.Monad.Extensions;
 using Ralsaza.Client.Android.Widgets;
 using Ralsaza.Client.Android.Dialogs;
 using Ralsaza.Client.Android.Activities.Base;
-using Ralsaza.Client.Android.Extensions.Ralsaza;
 
 namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 {

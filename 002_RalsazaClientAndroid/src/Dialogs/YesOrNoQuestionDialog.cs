@@ -1,0 +1,42 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.OS;
+
+namespace Ralsaza.Client.Android.Dialogs
+{
+    sealed class YesOrNoQuestionDialog : global::Android.Support.V4.App.DialogFragment
+    {
+        private readonly string _title;
+        private readonly string _question;
+        private readonly Action _yesAction;
+
+        public YesOrNoQuestionDialog(string title, string question, Action yesAction)
+        {
+            _title = title;
+            _question = question;
+            _yesAction = yesAction;
+        }
+
+        public override Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            return new AlertDialog.Builder(Activity)
+                .SetTitle(_title)
+                .SetMessage(_question)
+                .SetNegativeButton(Strings.Cancel, OnNoClicked)
+                .SetPositiveButton(Strings.Ok, OnYesClicked)
+                .Create();
+        }
+
+        private void OnNoClicked(object sender, DialogClickEventArgs e)
+        {
+            Dismiss();
+        }
+
+        private void OnYesClicked(object sender, DialogClickEventArgs e)
+        {
+            Dismiss();
+            _yesAction();
+        }
+    }
+}
