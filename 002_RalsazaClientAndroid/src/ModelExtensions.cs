@@ -92,9 +92,9 @@ namespace Ralsaza.Client.Android
         {
             switch (eventType)
             {
-                case "Lock":
+                case "Locked":
                     return Resource.Drawable.ic_action_locked_light;
-                case "Unlock":
+                case "Unlocked":
                     return Resource.Drawable.ic_action_unlocked_light;
                 default:
                     return Resource.Drawable.ic_content_logs;

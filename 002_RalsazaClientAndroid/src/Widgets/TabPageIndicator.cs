@@ -31,11 +31,11 @@ namespace Ralsaza.Client.Android.Widgets
             get { return _selectedTabIndex; }
             set
             {
+                _selectedTabIndex = value;
                 if (_viewPager == null)
                 {
-                    throw new InvalidOperationException("ViewPager has not been bound.");
+                    return;
                 }
-                _selectedTabIndex = value;
                 _viewPager.CurrentItem = value;
                 for (var i = 0; i < _tabLayout.ChildCount; i++)
                 {
