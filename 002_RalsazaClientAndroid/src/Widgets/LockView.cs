@@ -81,6 +81,8 @@ namespace Ralsaza.Client.Android.Widgets
         }
         public void ToOpened()
         {
+            _lockAnimator.CancelAllAnimations();
+            _lockAnimator.MoveToOpenDoor();
         }
 
         /// <summary>

@@ -73,6 +73,21 @@ namespace Ralsaza.Client.Android.Widgets
             }
         }
 
+        /// <summary>
+        /// Exported so that the fading animators can reach Alpha as a property.
+        /// </summary>
+        [Java.Interop.Export]
+        public int getAlpha()
+        {
+            return Alpha;
+        }
+
+        [Java.Interop.Export]
+        public void setAlpha(int alpha)
+        {
+            Alpha = alpha;
+        }
+
         protected string Text
         {
             get { return _text; }

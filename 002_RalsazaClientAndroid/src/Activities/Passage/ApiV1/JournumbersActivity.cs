@@ -18,6 +18,7 @@ using Ralsaza.Client.ApiV1.Model.Passage;
 using Ralsaza.Client.Android.Activities.Base;
 using Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys;
 using Ralsaza.Client.Android.Dialogs;
+using Ralsaza.Client.Android.Widgets;
 using Ralsaza.Client.Model;
 
 
