@@ -14,17 +14,18 @@ namespace Ralsaza.Tests.App
         private Phone _phone;
 
         /// <summary>
-        /// The running phone; Restart() switches it off and on again with the same data.
+        /// The running phone; Restart switches it off and on again with the same data, doing whileOff between.
         /// </summary>
         internal Phone Phone
         {
             get { return _phone ?? (_phone = new Phone(Data)); }
         }
 
-        internal Phone Restart()
+        internal Phone Restart(Action whileOff = null)
         {
             _phone?.Dispose();
             _phone = null;
+            whileOff?.Invoke();
             return Phone;
         }
 
