@@ -1,37 +1,12 @@
 using System;
-using Android.App;
-using Android.Content;
-using Android.OS;
 
 namespace Ralsaza.Client.Android.Dialogs
 {
-    sealed class LogoutDialog : global::Android.Support.V4.App.DialogFragment
+    sealed class LogoutDialog : YesOrNoQuestionDialog
     {
-        private readonly Action _logoutAction;
-
         public LogoutDialog(Action logoutAction)
+            : base(AccountStrings.Logout, null, logoutAction)
         {
-            _logoutAction = logoutAction;
-        }
-
-        public override Dialog OnCreateDialog(Bundle savedInstanceState)
-        {
-            return new AlertDialog.Builder(Activity)
-                .SetTitle(AccountStrings.Logout)
-                .SetNegativeButton(Strings.Cancel, OnCancelClicked)
-                .SetPositiveButton(AccountStrings.Logout, OnLogoutClicked)
-                .Create();
-        }
-
-        private void OnCancelClicked(object sender, DialogClickEventArgs e)
-        {
-            Dismiss();
-        }
-
-        private void OnLogoutClicked(object sender, DialogClickEventArgs e)
-        {
-            Dismiss();
-            _logoutAction();
         }
     }
 }

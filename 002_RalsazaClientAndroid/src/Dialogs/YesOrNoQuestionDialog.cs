@@ -5,7 +5,7 @@ using Android.OS;
 
 namespace Ralsaza.Client.Android.Dialogs
 {
-    sealed class YesOrNoQuestionDialog : global::Android.Support.V4.App.DialogFragment
+    class YesOrNoQuestionDialog : global::Android.Support.V4.App.DialogFragment
     {
         private readonly string _title;
         private readonly string _question;
