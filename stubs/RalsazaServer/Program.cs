@@ -102,6 +102,13 @@ namespace RalsazaServer
             app.MapPost("/v0/keys/{key:int}/locks/{id:int}/activate", (HttpContext c, int key, int id) => Call(s, c, 0, "ActivateKeys", (u, _) => Move(s, key, true, id)));
             app.MapPost("/v0/keys/{key:int}/locks/{id:int}/deactivate", (HttpContext c, int key, int id) => Call(s, c, 0, "BlockKeys", (u, _) => Move(s, key, false, id)));
 
+            // The door's own sensor (no account): someone opens or closes the door.
+            app.MapPut("/doors/{id:int}/closed/{closed:bool}", (int id, bool closed) =>
+            {
+                lock (s)
+                    return Found(s.Doors.Find(d => d.Id == id), d => Results.Text($"{d.Name} {((d.IsClosed = closed) ? "closed" : "open")}"));
+            });
+
             app.MapFallback(() => Error(404, "Not found", "There is no such address on this server."));
             return app;
         }
@@ -164,7 +171,7 @@ namespace RalsazaServer
         {
             return Found(s.Keys.Find(k => k.Id == id), k =>
             {
-                (k.Name, k.Code, k.Start, k.End, k.AllowLogging, k.AllowCodeInEntrance) = (from.Name, from.Code, from.Start, from.End, from.AllowLogging, from.AllowCodeInEntrance);
+                (k.Name, k.Code, k.Start, k.End, k.AllowLogging, k.AllowCodeInEntrance) = (from.Name, from.Code?.Value == null ? k.Code : from.Code, from.Start, from.End, from.AllowLogging, from.AllowCodeInEntrance);
                 return Results.Text(id.ToString());
             });
         }

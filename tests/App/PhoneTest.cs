@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Ralsaza.Client;
+using Ralsaza.Client.Model;
 using Ralsaza.Tests.Server;
 
 namespace Ralsaza.Tests.App
@@ -32,6 +36,25 @@ namespace Ralsaza.Tests.App
         internal string SignIn(string user = "admin", string password = "Admin123")
         {
             return Phone.Last(Phone.SignIn(Server, user, password));
+        }
+
+        /// <summary>
+        /// The library signed in to the test's server, for reading and changing its state beside the phone.
+        /// </summary>
+        internal async Task<RalsazaApi> Api(string user = "admin", string password = "Admin123")
+        {
+            var api = new RalsazaApi(new TestContext());
+            await api.LoginAsync(new Credentials(Server.Url, user, password, "1234"));
+            return api;
+        }
+
+        /// <summary>
+        /// Someone opens or closes the front door (the server stand-in's door sensor).
+        /// </summary>
+        internal void Door(bool closed)
+        {
+            using (var http = new HttpClient())
+                http.PutAsync($"{Server.Url}/doors/1/closed/{closed}", null).Result.EnsureSuccessStatusCode();
         }
 
         public void Dispose()

@@ -73,6 +73,7 @@ namespace Ralsaza.Client.Android.Widgets
                         {
                             _animFadeInDoorNotClosed.Cancel();
                         }
+                        _animFlashingDoorNotClosed.Cancel();
                         _doorNotClosedText.Alpha = 0;
                         _lockDoorText.Alpha = 255;
                         _lockedOutText.Alpha = 255;
@@ -90,6 +91,7 @@ namespace Ralsaza.Client.Android.Widgets
                         {
                             _animFadeInDoorNotClosed.Cancel();
                         }
+                        _animFlashingDoorNotClosed.Cancel();
                         _doorNotClosedText.Alpha = 0;
                         _lockDoorText.Alpha = 255;
                         _lockedOutText.Alpha = 255;
@@ -385,7 +387,7 @@ namespace Ralsaza.Client.Android.Widgets
             result.Play(doorNotClosedFadeFlashIn2).Before(doorNotClosedStayIn);
 
             // Restarting the set from its own end handler makes the cycle repeat.
-            result.AnimationEnd += (s, e) => { (s as AnimatorSet).Start(); };
+            result.AnimationEnd += (s, e) => { if (_status == LockButtonStatus.DoorIsOpened) (s as AnimatorSet).Start(); };
 
             return result;
         }

@@ -138,6 +138,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 
                 //
                 // Animation.
+                _lockButtonView.Status = LockButtonView.LockButtonStatus.DoorIsUnlocked;
                 _lockView.ToUnlocked();
             }
         }

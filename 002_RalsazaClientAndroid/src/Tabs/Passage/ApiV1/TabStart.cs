@@ -141,6 +141,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 				}
 				else
 				{
+					_lockButtonView.Status = LockButtonView.LockButtonStatus.DoorIsUnlocked;
 					_lockView.ToUnlocked();
 				}
 			}
