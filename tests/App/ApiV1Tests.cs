@@ -52,6 +52,7 @@ namespace Ralsaza.Tests.App
                 "click bUnlock", "type editTextPassword Admin123", "click btn_positive", "wait 1000");
             Assert.Contains("Button \"Helpline\"", s[2]);
             Assert.Contains("Dialling +4790000000", s[4]);
+            Assert.Contains("== dialog ProgressBarDialog ==", s[5]);
             Assert.Contains(Unlocked, s[8]);
             Assert.False(await IsLocked());
         }
