@@ -35,20 +35,15 @@ namespace Ralsaza.Tests.App
                 "click button1", "type txtServer " + port, "type txtPassword Admin123", "key viewPincode del", "type viewPincode 123", "click btnLogin");
 
             Assert.Contains("Wrong user name or password.", screens[4]);
-            Assert.Contains(ErrorStrings("InsecureHttpConnection"), screens[7]);
-            Assert.Contains(ErrorStrings("CommunicationError"), screens[10]);
-            Assert.Contains(ErrorStrings("NoServerSupplied"), screens[13]);
+            Assert.Contains(Client.ErrorStrings.InsecureHttpConnection, screens[7]);
+            Assert.Contains(Client.ErrorStrings.CommunicationError, screens[10]);
+            Assert.Contains(Client.ErrorStrings.NoServerSupplied, screens[13]);
             Assert.Contains(Client.AccountStrings.PincodeRequirementDescription, screens[19]);
             foreach (var i in new[] { 4, 7, 10, 13, 19 })
             {
                 Assert.StartsWith("click btnLogin\n== LoginActivity ==", screens[i]);
                 Assert.Contains("== dialog ErrorMessageDialog ==", screens[i]);
             }
-        }
-
-        private static string ErrorStrings(string name)
-        {
-            return Client.ErrorStrings.ResourceManager.GetString(name);
         }
     }
 }
