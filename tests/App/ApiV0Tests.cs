@@ -44,6 +44,15 @@ namespace Ralsaza.Tests.App
         }
 
         [Fact]
+        public void LockWithoutAStatusShowsTheErrorAndGoesOn()
+        {
+            SignIn0();
+            Server.Dispose();
+            var screens = Phone.Do("click doormanActionBarForward", "click button1", "swipe " + Bar + " 400");
+            Assert.Contains("== dialog ErrorMessageDialog ==", screens[2]);
+        }
+
+        [Fact]
         public async Task LockedBarOpensTheHelplineWhoseNumbersDialAfterConfirming()
         {
             await (await Admin0()).LockAsync();

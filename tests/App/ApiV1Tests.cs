@@ -37,6 +37,15 @@ namespace Ralsaza.Tests.App
         }
 
         [Fact]
+        public void HelplineOpensWhenTheLockStatusCannotBeRead()
+        {
+            SignIn();
+            Phone.Do(Swipe, Wait);
+            Server.Dispose();
+            Assert.Contains("== JournumbersActivity ==", Phone.Last(Fwd, "click button1", "tap LockButtonView"));
+        }
+
+        [Fact]
         public void LimitedUserSeesOnlyStartTabAndNoCreateCode()
         {
             var s = Phone.Do(Phone.SignIn(Server, "limited", "Limited123").Concat(new[] { Swipe, Wait, "tap LockButtonView" }).ToArray());

@@ -17,6 +17,22 @@ namespace Ralsaza.Client.Android.Dialogs
             _callAction = callAction;
         }
 
+        /// <summary>
+        /// Used by the fragment manager when it restores the dialog; the call action is lost then, so the dialog closes.
+        /// </summary>
+        public ConfirmCallDialog()
+        {
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            if (_callAction == null)
+            {
+                Dismiss();
+            }
+        }
+
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
 			return new AlertDialog.Builder(Activity)

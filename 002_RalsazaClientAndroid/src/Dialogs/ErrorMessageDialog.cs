@@ -13,6 +13,22 @@ namespace Ralsaza.Client.Android.Dialogs
             _message = message;
         }
 
+        /// <summary>
+        /// Used by the fragment manager when it restores the dialog; the message is lost then, so the dialog closes.
+        /// </summary>
+        public ErrorMessageDialog()
+        {
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            if (_message == null)
+            {
+                Dismiss();
+            }
+        }
+
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
             return new AlertDialog.Builder(Activity)

@@ -8,5 +8,9 @@ namespace Ralsaza.Client.Android.Dialogs
             : base(AccountStrings.Logout, null, logoutAction)
         {
         }
+
+        public LogoutDialog()
+        {
+        }
     }
 }

@@ -18,6 +18,22 @@ namespace Ralsaza.Client.Android.Dialogs
             _yesAction = yesAction;
         }
 
+        /// <summary>
+        /// Used by the fragment manager when it restores the dialog; the action is lost then, so the dialog closes.
+        /// </summary>
+        public YesOrNoQuestionDialog()
+        {
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            if (_yesAction == null)
+            {
+                Dismiss();
+            }
+        }
+
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
             return new AlertDialog.Builder(Activity)

@@ -10,7 +10,7 @@ namespace Ralsaza.Client.Android.Services
     sealed class PasswordService : IPasswordService
     {
         readonly BaseActivity _activity;
-        bool _hasSubmittedPassword, _hasCancelled;
+        volatile bool _hasSubmittedPassword, _hasCancelled;
         string _password;
 
         public PasswordService(BaseActivity activity)

@@ -148,7 +148,7 @@ namespace Ralsaza.Client.Android.Widgets
         {
             // This runs before the detector sees the Up, so on a fling the status is still
             // DoorIsUnlocked here and the spring-back starts before OnFling runs.
-            if (ev.Action == MotionEventActions.Up)
+            if (ev.Action == MotionEventActions.Up || ev.Action == MotionEventActions.Cancel)
             {
                 if (_isPressed)
                 {
@@ -170,6 +170,16 @@ namespace Ralsaza.Client.Android.Widgets
             // OnDown returns true, so the detector reports true and the rest of the gesture keeps
             // coming to this view.
             return _gestureDetector.OnTouchEvent(ev);
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            base.OnDetachedFromWindow();
+            // Released with the view: without their end handlers, cancelling cannot restart the flashing.
+            _animFadeInDoorNotClosed.RemoveAllListeners();
+            _animFlashingDoorNotClosed.RemoveAllListeners();
+            _animFadeInDoorNotClosed.Cancel();
+            _animFlashingDoorNotClosed.Cancel();
         }
 
         public bool OnDown(MotionEvent arg0)

@@ -14,6 +14,11 @@ namespace Android.Animation
         // Like Android, cancelling a started animator also raises AnimationEnd.
         public abstract void Cancel();
 
+        public void RemoveAllListeners()
+        {
+            AnimationEnd = null;
+        }
+
         // Last thing an animator does when it stops, so a handler may start it again.
         internal void RaiseEnd()
         {

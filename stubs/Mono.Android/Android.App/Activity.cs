@@ -143,6 +143,7 @@ namespace Android.App
                 Pause();
                 Stack.Remove(this);
                 Dialogs.Clear();
+                _window?.Decor.Detach();
                 if (_deliver != null)
                 {
                     var deliver = _deliver;
@@ -176,6 +177,7 @@ namespace Android.App
             {
                 Stack[i].IsFinishing = true;
                 Stack[i].Pause();
+                Stack[i]._window?.Decor.Detach();
                 Stack.RemoveAt(i);
             }
             var activity = (Activity)Activator.CreateInstance(type, true);

@@ -27,6 +27,10 @@ namespace Android.Support.V4.App
 
         public View View { get; internal set; }
 
+        public virtual void OnCreate(Bundle savedInstanceState)
+        {
+        }
+
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             return null;
@@ -153,6 +157,7 @@ namespace Android.Support.V4.App
             fragment.Activity = _activity;
             fragment.Tag = tag;
             _added.Add(fragment);
+            fragment.OnCreate(null);
         }
 
         internal void Remove(Fragment fragment)

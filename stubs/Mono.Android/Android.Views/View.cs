@@ -83,6 +83,9 @@ namespace Android.Views
 
         internal View Focused { get { return Root._focus; } }
 
+        // Set on a window's root view: a view is in a window while its root is one.
+        internal bool IsDecor { get; set; }
+
         public event EventHandler Click;
 
         public event EventHandler<KeyEventArgs> KeyPress;
@@ -100,6 +103,19 @@ namespace Android.Views
         internal virtual IEnumerable<View> Children()
         {
             yield break;
+        }
+
+        protected virtual void OnDetachedFromWindow()
+        {
+        }
+
+        // This view and all below it leave their window.
+        internal void Detach()
+        {
+            foreach (var view in Tree())
+            {
+                view.OnDetachedFromWindow();
+            }
         }
 
         // This view and all below it, in layout order.

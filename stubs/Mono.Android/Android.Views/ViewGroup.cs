@@ -53,6 +53,10 @@ namespace Android.Views
             if (_children.Remove(view))
             {
                 Root.LoseFocusIn(view);
+                if (Root.IsDecor)
+                {
+                    view.Detach();
+                }
                 view.Parent = null;
             }
         }

@@ -11,7 +11,7 @@ namespace Android.Views
     {
         internal Window(Context context)
         {
-            Decor = new FrameLayout(context);
+            Decor = new FrameLayout(context) { IsDecor = true };
         }
 
         // The root of the window's view tree; content views go into it.

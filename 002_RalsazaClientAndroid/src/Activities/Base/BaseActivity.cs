@@ -15,6 +15,7 @@ namespace Ralsaza.Client.Android.Activities.Base
 		private readonly Handler _handler = new Handler();
 		private static FragmentManager _fm;
 		private static bool _isOnBackground;
+		private bool _isPaused;
 		private IContext _context;
 		private RalsazaApi _api;
 		private int _loadingInstances;
@@ -89,13 +90,19 @@ namespace Ralsaza.Client.Android.Activities.Base
 		{
 			base.OnResume();
 			_isOnBackground = false;
+			_isPaused = false;
 			_fm = SupportFragmentManager;
+			if (IsLoading)
+			{
+				ShowProgressbar();
+			}
 		}
 
 		protected override void OnPause()
 		{
 			base.OnPause();
 			_isOnBackground = true;
+			_isPaused = true;
 		}
 
 		protected void StartFirstModule()
@@ -161,7 +168,7 @@ namespace Ralsaza.Client.Android.Activities.Base
 
 		private void ShowProgressbar()
 		{
-			if (_isOnBackground)
+			if (_isOnBackground && !_isPaused)
 			{
 				_isOnBackground = false;
 				_fm = SupportFragmentManager;

@@ -236,7 +236,8 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 				.With(animateColorRing)
 				.With(animateRingOut)
 				.With(animateLockIn)
-				.With(animateBatteryIndicatorIn);
+				.With(animateBatteryIndicatorIn)
+				.With(animatHideLockText);
 
 			return animatorSet;
 		}
@@ -305,7 +306,8 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 				.With(animateUnlockedColor)
 				.With(animateRingOut)
 				.With(animateLockOut)
-				.With(animateBatteryIndicatorOut);
+				.With(animateBatteryIndicatorOut)
+				.With(animatHideLockText);
 
 			return animatorSet;
 		}

@@ -23,7 +23,7 @@ namespace Ralsaza.Client.ApiV0.Model.Passage {
         [JsonProperty("eventsUrl", Required = Required.Always)]
         public string EventsUrl { get; set; }
 
-        [JsonProperty("openUrl", Required = Required.Default)]
+        [JsonProperty("lockUrl", Required = Required.Default)]
         public string LockUrl { get; set; }
 
         [JsonProperty("unlockUrl", Required = Required.Default)]

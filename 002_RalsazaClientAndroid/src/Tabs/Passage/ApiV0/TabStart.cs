@@ -124,7 +124,10 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 
                 //
                 // Save.
-                _lockstatus.IsLocked = true;
+                if (_lockstatus != null)
+                {
+                    _lockstatus.IsLocked = true;
+                }
 
                 //
                 // Animation.
@@ -134,7 +137,10 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
             {
                 //
                 // Save.
-                _lockstatus.IsLocked = false;
+                if (_lockstatus != null)
+                {
+                    _lockstatus.IsLocked = false;
+                }
 
                 //
                 // Animation.

@@ -158,7 +158,10 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 		private void OnShowJournumbers(object sender, EventArgs e)
 		{
 			var intent = new Intent(Activity, typeof (JournumbersActivity));
-			intent.PutExtra(LockIdKey, _lockstatus.Id);
+			if (_lockstatus != null)
+			{
+				intent.PutExtra(LockIdKey, _lockstatus.Id);
+			}
 			StartActivityForResult(intent, GetJournumbersRequest);
 		}
 	}

@@ -145,7 +145,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 					new Intent(this, typeof(KeyInfoActivity))
 						.PutExtra("com.ralsaza.intent.key_info_id", response.Right)
 						.PutExtra("com.ralsaza.intent.key_info_type", (int)_viewKeyDetails.Type)
-						.PutExtra("com.ralsaza.intent.key_info_new", response.Right != 0)
+						.PutExtra("com.ralsaza.intent.key_info_new", KeyId == 0)
 					);
 				Finish();
 			}
