@@ -35,11 +35,11 @@ namespace Ralsaza.Client
             }
             set
             {
-                var temp = Account;
+                var account = Account;
 
-                temp.SecurityCode = value;
+                account.SecurityCode = value;
 
-                Account = temp;
+                Account = account;
             }
         }
 
@@ -106,13 +106,9 @@ namespace Ralsaza.Client
                     yield return module;
                 }
 
-                var aboutModule = new Module { Type = "About", Name = AboutStrings.About, Functions = new Function[0] };
+                yield return new Module { Type = "About", Name = AboutStrings.About, Functions = new Function[0] };
 
-                yield return aboutModule;
-
-                var userSettingsModule = new Module { Type = "Usersettings", Name = AccountStrings.UserSettings, Functions = new Function[0] };
-
-                yield return userSettingsModule;
+                yield return new Module { Type = "Usersettings", Name = AccountStrings.UserSettings, Functions = new Function[0] };
             }
         }
 
@@ -185,9 +181,7 @@ namespace Ralsaza.Client
                 return null;
             }
 
-            var utcDateTime = new DateTime(ticks, DateTimeKind.Utc);
-
-            return utcDateTime;
+            return new DateTime(ticks, DateTimeKind.Utc);
         }
 
         protected static string ToStringAsTicks(DateTime? value)
@@ -210,14 +204,13 @@ namespace Ralsaza.Client
             _container.Register(instance);
         }
 
-        static CultureInfo GetCulture(string defaultLanguage)
+        static CultureInfo GetCulture(string language)
         {
-            return new CultureInfo(GetLanguage(defaultLanguage));
+            return new CultureInfo(GetLanguage(language));
         }
 
-        static string GetLanguage(string defaultLanguage)
+        static string GetLanguage(string language)
         {
-            string language = defaultLanguage;
             if (string.IsNullOrEmpty(language) || language.StartsWith("en"))
             {
                 return "en-US";

@@ -147,9 +147,7 @@ namespace Ralsaza.Client
         /// <returns></returns>
         public async Task<Either<ErrorResponse, ApiV0.Model.Passage.Lockstatus>> GetLockstatusAsync()
         {
-            var either = await Execute(_passageApiV0.GetLockstatusAsync(), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV0.GetLockstatusAsync(), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -158,9 +156,7 @@ namespace Ralsaza.Client
         /// <returns></returns>
         public async Task<Either<ErrorResponse, IEnumerable<ApiV0.Model.Passage.KeyInLock>>> GetKeysV0Async()
 		{
-			var either = await Execute(_passageApiV0.GetKeysAsync(), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(_passageApiV0.GetKeysAsync(), _context.Resolve<INavigator>());
 		}
 
 		/// <summary>
@@ -169,9 +165,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, IEnumerable<ApiV0.Model.Passage.DoormanLog>>> GetLogsV0Async()
 		{
-			var either = await Execute(_passageApiV0.GetLogsAsync(), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(_passageApiV0.GetLogsAsync(), _context.Resolve<INavigator>());
 		}
 
 		/// <summary>
@@ -180,9 +174,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, IEnumerable<ApiV0.Model.Passage.JourNumber>>> GetJournumbersV0Async()
 		{
-			var either = await Execute(_passageApiV0.GetJournumbersAsync(), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(_passageApiV0.GetJournumbersAsync(), _context.Resolve<INavigator>());
 		}
 
 		/// <summary>
@@ -191,9 +183,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> LockAsync()
 		{
-			var either = await Execute(_passageApiV0.LockAsync(), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(_passageApiV0.LockAsync(), _context.Resolve<INavigator>());
 		}
 
 		/// <summary>
@@ -203,9 +193,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> ActivateAsync(ApiV0.Model.Passage.KeyInLock key)
 		{
-			var either = await Execute(_passageApiV0.ActivateAsync(key), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(_passageApiV0.ActivateAsync(key), _context.Resolve<INavigator>());
 		}
 
 		/// <summary>
@@ -215,9 +203,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> DeactivateAsync(ApiV0.Model.Passage.KeyInLock key)
 		{
-			var either = await Execute(_passageApiV0.DeactivateAsync(key), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(_passageApiV0.DeactivateAsync(key), _context.Resolve<INavigator>());
 		}
 
 		#endregion
@@ -230,9 +216,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, IEnumerable<Either<ErrorResponse, ApiV1.Model.Passage.Lockstatus>>>> GetLocksAsync()
 		{
-			var either = await Execute(Task.Run(() => from locks in _passageApiV1.GetLocks() from statuses in locks.SelectMany(_passageApiV1.GetLockstatus) select statuses), _context.Resolve<INavigator>());
-
-			return either;
+			return await Execute(Task.Run(() => from locks in _passageApiV1.GetLocks() from statuses in locks.SelectMany(_passageApiV1.GetLockstatus) select statuses), _context.Resolve<INavigator>());
 		}
 
         /// <summary>
@@ -241,9 +225,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, IEnumerable<ApiV1.Model.Passage.DoormanKey>>> GetKeysAsync()
         {
-            var either = await Execute(_passageApiV1.GetKeysAsync(), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.GetKeysAsync(), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -253,9 +235,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, ApiV1.Model.Passage.DoormanKey>> GetKeyAsync(int keyId)
         {
-            var either = await Execute(_passageApiV1.GetKeyAsync(keyId), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.GetKeyAsync(keyId), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -265,9 +245,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, ApiV1.Model.Passage.DoormanKey>> GetServiceKeyAsync(int keyId)
         {
-            var either = await Execute(_passageApiV1.GetServiceKeyAsync(keyId), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.GetServiceKeyAsync(keyId), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -276,9 +254,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, IEnumerable<ApiV1.Model.Passage.DoormanLog>>> GetLogsAsync()
         {
-            var either = await Execute(_passageApiV1.GetLogsAsync(), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.GetLogsAsync(), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -288,9 +264,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> LockAsync(int id)
         {
-            var either = await Execute(_passageApiV1.LockAsync(id), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.LockAsync(id), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -300,9 +274,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> UnlockAsync(int id)
         {
-            var either = await Execute(_passageApiV1.UnlockAsync(id), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.UnlockAsync(id), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -311,9 +283,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, IEnumerable<ApiV1.Model.Passage.JourNumber>>> GetJournumbersAsync()
         {
-            var either = await Execute(_passageApiV1.GetJournumbersAsync(), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.GetJournumbersAsync(), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -323,9 +293,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> ActivateAsync(ApiV1.Model.Passage.DoormanKey key)
         {
-            var either = await Execute(_passageApiV1.ActivateAsync(key), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.ActivateAsync(key), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -335,9 +303,7 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, string>> DeactivateAsync(ApiV1.Model.Passage.DoormanKey key)
         {
-            var either = await Execute(_passageApiV1.DeactivateAsync(key), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.DeactivateAsync(key), _context.Resolve<INavigator>());
         }
 
         /// <summary>
@@ -347,11 +313,9 @@ namespace Ralsaza.Client
 		/// <returns></returns>
 		public async Task<Either<ErrorResponse, int>> CreateOrUpdateAsync(ApiV1.Model.Passage.DoormanKey key)
         {
-            var either = key.Id == 0
+            return key.Id == 0
                  ? await Execute(_passageApiV1.CreateAsync(key), _context.Resolve<INavigator>())
                  : await Execute(_passageApiV1.UpdateAsync(key), _context.Resolve<INavigator>());
-
-            return either;
         }
 
         /// <summary>
@@ -361,9 +325,7 @@ namespace Ralsaza.Client
         /// <returns></returns>
         public async Task<Either<ErrorResponse, string>> DeleteAsync(ApiV1.Model.Passage.DoormanKey key)
         {
-            var either = await Execute(_passageApiV1.DeleteAsync(key), _context.Resolve<INavigator>());
-
-            return either;
+            return await Execute(_passageApiV1.DeleteAsync(key), _context.Resolve<INavigator>());
         }
 
 		#endregion

@@ -88,7 +88,7 @@ namespace Ralsaza.Client.Services.Implementation
 
                 if (response != null)
                 {
-                    return new Monad.Either<Model.ErrorResponse, TOutput>(ParseError(response.GetResponseStream(), (int)response.StatusCode));
+                    return new Monad.Either<Model.ErrorResponse, TOutput>(ParseError(response.GetResponseStream(), response.StatusCode));
                 }
                 
                 if (e.Status != WebExceptionStatus.Success)
@@ -126,7 +126,7 @@ namespace Ralsaza.Client.Services.Implementation
             }
         }
 
-        Model.ErrorResponse ParseError(Stream responseStream, int httpStatus)
+        Model.ErrorResponse ParseError(Stream responseStream, HttpStatusCode httpStatus)
         {
             try
             {
@@ -134,7 +134,7 @@ namespace Ralsaza.Client.Services.Implementation
             }
             catch (JsonReaderException)
             {
-                return new Model.ErrorResponse(ErrorStrings.CommunicationError, GetErrorMessage((HttpStatusCode)httpStatus));
+                return new Model.ErrorResponse(ErrorStrings.CommunicationError, GetErrorMessage(httpStatus));
             }
             catch (Exception e)
             {
