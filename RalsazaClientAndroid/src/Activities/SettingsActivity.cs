@@ -93,7 +93,7 @@ namespace Ralsaza.Client.Android.Activities
                 if (fragment != null)
                 {
                     var bundle = new Bundle();
-                    bundle.PutString("com.ralsaza.intent.module_name", _activity.Module.Name);
+                    bundle.PutString(Intents.MODULE_NAME, _activity.Module.Name);
                     fragment.Arguments = bundle;
                 }
 			    return fragment;

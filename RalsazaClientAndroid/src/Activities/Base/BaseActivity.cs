@@ -61,9 +61,9 @@ namespace Ralsaza.Client.Android.Activities.Base
 			}
 		}
 
-		public void StartActivityWithModule(Type t, string moduleName)
+		public void StartActivityWithModule(Type activityType, string moduleName)
 		{
-			var intent = new Intent(this, t).PutExtra("com.ralsaza.intent.module_name", moduleName);
+			var intent = new Intent(this, activityType).PutExtra(Intents.MODULE_NAME, moduleName);
 			StartActivity(intent);
 		}
 

@@ -66,11 +66,11 @@ namespace Ralsaza.Client.Android.Activities.Base
 			}
 
 			var module = adapter.GetItem(e.Position);
-			var moduleType = module.GetActivity(Context.Account.ApiVersion);
+			var activityType = module.GetActivity(Context.Account.ApiVersion);
 
-			if (moduleType != GetType())                    // Don't start this activity twice
+			if (activityType != GetType())                    // Don't start this activity twice
 			{
-				StartActivityWithModule(moduleType, module.Name);
+				StartActivityWithModule(activityType, module.Name);
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace Ralsaza.Client.Android.Activities.Base
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
-			_moduleName = Intent.GetStringExtra("com.ralsaza.intent.module_name");
+			_moduleName = Intent.GetStringExtra(Intents.MODULE_NAME);
 			_module = Module;
 		}
 

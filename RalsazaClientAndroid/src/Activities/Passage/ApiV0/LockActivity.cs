@@ -117,7 +117,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV0
 					if (fragment != null)
 					{
 						var arguments = new Bundle();
-						arguments.PutString("com.ralsaza.intent.module_name", _activity.Module.Name);
+						arguments.PutString(Intents.MODULE_NAME, _activity.Module.Name);
 						fragment.Arguments = arguments;
 						_fragmentCache[position] = fragment;
 					}

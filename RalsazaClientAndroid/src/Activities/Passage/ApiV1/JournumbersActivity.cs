@@ -85,7 +85,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1
 				FindViewById<RelativeLayout>(Resource.Id.rlCreateCode).Visibility = ViewStates.Gone;
 			}
 
-			_lockId = Intent.GetIntExtra("com.ralsaza.intent.journumber_lockid", 0);
+			_lockId = Intent.GetIntExtra(Intents.JOURNUMBER_LOCKID, 0);
 		}
 		protected override async void PrepareActivity()
 		{

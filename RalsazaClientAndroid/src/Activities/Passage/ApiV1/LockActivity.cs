@@ -136,7 +136,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1
                     if(fragment != null)
                     {
                         var data = new Bundle();
-                        data.PutString("com.ralsaza.intent.module_name", _activity.Module.Name);
+                        data.PutString(Intents.MODULE_NAME, _activity.Module.Name);
                         fragment.Arguments = data;
 
                         _fragmentCache[position] = fragment;

@@ -82,15 +82,15 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1
 			_timepickerTo = FindViewById<TimePicker>(Resource.Id.timepicker_to);
 	        _timepickerTo.SetIs24HourView(new Java.Lang.Boolean(true));
 
-            From = Parse(Intent, "com.ralsaza.intent.schedule_from");
-            To = Parse(Intent, "com.ralsaza.intent.schedule_to");
+            From = Parse(Intent, Intents.SCHEDULE_FROM);
+            To = Parse(Intent, Intents.SCHEDULE_TO);
         }
 
         private static DateTime? Parse(Intent data, string name)
         {
-            var sticks = data.GetStringExtra(name);
+            var stringValue = data.GetStringExtra(name);
 	        DateTime result;
-            if (!String.IsNullOrEmpty(sticks) && DateTime.TryParse(sticks, out result))
+            if (!String.IsNullOrEmpty(stringValue) && DateTime.TryParse(stringValue, out result))
                 return new DateTime(result.Ticks, DateTimeKind.Utc);
             return null;
         }
@@ -117,9 +117,9 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1
         {
             var intent = new Intent();
             if (From != null)
-                intent = intent.PutExtra("com.ralsaza.intent.schedule_from", From.Value.ToString());
+                intent = intent.PutExtra(Intents.SCHEDULE_FROM, From.Value.ToString());
             if (To != null)
-                intent = intent.PutExtra("com.ralsaza.intent.schedule_to", To.Value.ToString());
+                intent = intent.PutExtra(Intents.SCHEDULE_TO, To.Value.ToString());
             SetResult(Result.Ok, intent);
             Finish();
         }

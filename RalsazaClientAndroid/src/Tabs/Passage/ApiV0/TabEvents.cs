@@ -8,7 +8,7 @@ using Ralsaza.Client.Monad;
 using global::Android.Content;
 using global::Android.Views;
 using global::Android.Widget;
-using dm = Ralsaza.Client.Android.Widgets.DoormanActionBar;
+using Ralsaza.Client.Android.Widgets;
 using R = Ralsaza.Client.Android.Resource;
 
 namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
@@ -19,11 +19,11 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 
         IEnumerable<DoormanLog> _logs;
         ListView _eventsListView;
-        protected override dm.Data ActionBarData
+        protected override DoormanActionBar.Data ActionBarData
         {
             get
             {
-                return dm.Data.BackwardAndForward(
+                return DoormanActionBar.Data.BackwardAndForward(
                     R.Drawable.ic_action_menu_light, OpenMenu,
                     R.Drawable.ic_action_refresh_light, Reload);
             }
@@ -70,7 +70,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 
             public override View GetView(int position, View convertView, ViewGroup parent)
             {
-                var inflater = (LayoutInflater)_context.GetSystemService("layout_inflater");
+                var inflater = (LayoutInflater)_context.GetSystemService(Context.LayoutInflaterService);
                 var rowView = inflater.Inflate(R.Layout.row_event, parent, false);
                 var log = _values.ElementAt(position);
                 var eventTitleTextView = rowView.FindViewById<TextView>(R.Id.event_title);

@@ -14,9 +14,6 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 {
 	internal sealed class TabKeys : TabPassageBase
 	{
-		private const int CreateKeyRequest = 0;
-		private const int EditKeyRequest = 1;
-
 		private IEnumerable<DoormanKey> _keys;
 		private ListView _listViewKeys;
 
@@ -48,7 +45,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 				return;
 			}
 
-			if (requestCode == CreateKeyRequest || requestCode == EditKeyRequest)
+			if (requestCode == RequestCodes.KEY_DETAILS_ACTIVITY || requestCode == RequestCodes.KEY_INFO_ACTIVITY)
 			{
 				Reload();
 			}
@@ -63,7 +60,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 			if (maybeKeys.HasValue)
 			{
 				_keys = maybeKeys.Right;
-				_listViewKeys.Adapter = new UsersArrayAdapter(Activity, _keys, OnShow);
+				_listViewKeys.Adapter = new KeysArrayAdapter(Activity, _keys, OnShow);
 			}
 		}
 
@@ -73,12 +70,12 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 			{
 				_keys = Enumerable.Empty<DoormanKey>();
 			}
-			_listViewKeys.Adapter = new UsersArrayAdapter(Activity, _keys, OnShow);
+			_listViewKeys.Adapter = new KeysArrayAdapter(Activity, _keys, OnShow);
 		}
 
 		private void OnCreateCode()
 		{
-			StartActivityForResult(new Intent(Activity, typeof (KeyDetailsActivity)), CreateKeyRequest);
+			StartActivityForResult(new Intent(Activity, typeof (KeyDetailsActivity)), RequestCodes.KEY_DETAILS_ACTIVITY);
 		}
 
 		private void OnShow(DoormanKey key)
@@ -86,12 +83,12 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 			key.ShowInfo(this, Activity);
 		}
 
-		private sealed class UsersArrayAdapter : ArrayAdapter<DoormanKey>
+		private sealed class KeysArrayAdapter : ArrayAdapter<DoormanKey>
 		{
 			private readonly IEnumerable<DoormanKey> _values;
 			private readonly Action<DoormanKey> _showAction;
 
-			public UsersArrayAdapter(Context context, IEnumerable<DoormanKey> values, Action<DoormanKey> showAction)
+			public KeysArrayAdapter(Context context, IEnumerable<DoormanKey> values, Action<DoormanKey> showAction)
 				: base(context, Resource.Layout.list_item_key, values.ToList())
 			{
 				_values = values;
@@ -101,7 +98,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 			public override View GetView(int position, View convertView, ViewGroup parent)
 			{
 				var key = _values.ElementAt(position);
-				var inflater = (LayoutInflater) Context.GetSystemService("layout_inflater");
+				var inflater = (LayoutInflater) Context.GetSystemService(Context.LayoutInflaterService);
 
 				var rowView = inflater.Inflate(Resource.Layout.list_item_key, parent, attachToRoot: false);
 				var textViewName = rowView.FindViewById<TextView>(Resource.Id.TextViewName);

@@ -15,9 +15,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 {
 	internal sealed class TabStart : TabPassageBase
 	{
-		private const int GetJournumbersRequest = 2;
 		private const int StartTab = 0;
-		private const string LockIdKey = "com.ralsaza.intent.journumber_lockid";
 
 		private Lockstatus _lockstatus;
 		private LockView _lockView;
@@ -40,7 +38,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 			_lockButtonView.ShowJournumbers += OnShowJournumbers;
 
 			var displayMetrics = new DisplayMetrics();
-			((Activity) Activity).WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
+			Activity.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
 			_lockButtonView.DisplayMetrics = displayMetrics;
 
 			return view;
@@ -50,7 +48,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 		{
 			base.OnActivityResult(requestCode, resultCode, data);
 
-			if (requestCode == GetJournumbersRequest && resultCode == (int) Result.Ok)
+			if (requestCode == RequestCodes.JOURNUMBERS_ACTIVITY && resultCode == (int) Result.Ok)
 			{
 				Reload();
 			}
@@ -130,11 +128,11 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 		{
 			if (_lockstatus != null)
 			{
-				var maybeDoConnection = await Api.LockAsync(_lockstatus.Id);
+				var maybeLockResponse = await Api.LockAsync(_lockstatus.Id);
 
-				_lockstatus.IsLocked = maybeDoConnection.HasValue;
+				_lockstatus.IsLocked = maybeLockResponse.HasValue;
 
-				if (maybeDoConnection.HasValue)
+				if (maybeLockResponse.HasValue)
 				{
 					_lockButtonView.Status = LockButtonView.LockButtonStatus.DoorIsLocked;
 					_lockView.ToLocking();
@@ -160,9 +158,9 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV1
 			var intent = new Intent(Activity, typeof (JournumbersActivity));
 			if (_lockstatus != null)
 			{
-				intent.PutExtra(LockIdKey, _lockstatus.Id);
+				intent.PutExtra(Intents.JOURNUMBER_LOCKID, _lockstatus.Id);
 			}
-			StartActivityForResult(intent, GetJournumbersRequest);
+			StartActivityForResult(intent, RequestCodes.JOURNUMBERS_ACTIVITY);
 		}
 	}
 }

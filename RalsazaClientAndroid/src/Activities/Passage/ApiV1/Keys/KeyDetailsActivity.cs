@@ -31,7 +31,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 			{
 				if (_keyId == 0)
 				{
-					_keyId = Intent.GetIntExtra("com.ralsaza.intent.key_info_id", 0);
+					_keyId = Intent.GetIntExtra(Intents.KEY_INFO_ID, 0);
 				}
 				return _keyId;
 			}
@@ -52,13 +52,13 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 			var intent = new Intent(this, typeof(ScheduleActivity));
 			if (_viewKeyDetails.Interval.From != null)
 			{
-				intent.PutExtra("com.ralsaza.intent.schedule_from", _viewKeyDetails.Interval.From.Value.ToString());
+				intent.PutExtra(Intents.SCHEDULE_FROM, _viewKeyDetails.Interval.From.Value.ToString());
 			}
 			if (_viewKeyDetails.Interval.To != null)
 			{
-				intent.PutExtra("com.ralsaza.intent.schedule_to", _viewKeyDetails.Interval.To.Value.ToString());
+				intent.PutExtra(Intents.SCHEDULE_TO, _viewKeyDetails.Interval.To.Value.ToString());
 			}
-			StartActivityForResult(intent, 4096);
+			StartActivityForResult(intent, RequestCodes.SCHEDULE_ACTIVITY);
 		}
 		#endregion
 
@@ -99,11 +99,11 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 		protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
 		{
 			base.OnActivityResult(requestCode, resultCode, data);
-			if (requestCode == 4096 && resultCode == Result.Ok)
+			if (requestCode == RequestCodes.SCHEDULE_ACTIVITY && resultCode == Result.Ok)
 			{
 				_viewKeyDetails.Interval = new Interval(
-					Parse(data, "com.ralsaza.intent.schedule_from"),
-					Parse(data, "com.ralsaza.intent.schedule_to")
+					Parse(data, Intents.SCHEDULE_FROM),
+					Parse(data, Intents.SCHEDULE_TO)
 					);
 			}
 		}
@@ -143,9 +143,9 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
 				SetResult(Result.Ok);
 				StartActivity(
 					new Intent(this, typeof(KeyInfoActivity))
-						.PutExtra("com.ralsaza.intent.key_info_id", response.Right)
-						.PutExtra("com.ralsaza.intent.key_info_type", (int)_viewKeyDetails.Type)
-						.PutExtra("com.ralsaza.intent.key_info_new", KeyId == 0)
+						.PutExtra(Intents.KEY_INFO_ID, response.Right)
+						.PutExtra(Intents.KEY_INFO_TYPE, (int)_viewKeyDetails.Type)
+						.PutExtra(Intents.KEY_INFO_NEW, KeyId == 0)
 					);
 				Finish();
 			}

@@ -56,7 +56,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
             {
                 if(!_isNew.HasValue)
                 {
-                    _isNew = Intent.GetBooleanExtra("com.ralsaza.intent.key_info_new", false);
+                    _isNew = Intent.GetBooleanExtra(Intents.KEY_INFO_NEW, false);
                 }
                 return _isNew.Value;
             }
@@ -68,7 +68,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
             {
                 if(_keyId == 0)
                 {
-                    _keyId = Intent.GetIntExtra("com.ralsaza.intent.key_info_id", 0);
+                    _keyId = Intent.GetIntExtra(Intents.KEY_INFO_ID, 0);
                 }
                 return _keyId;
             }
@@ -80,7 +80,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
             {
                 if(!_keyType.HasValue)
                 {
-                    _keyType = (KeyType)Intent.GetIntExtra("com.ralsaza.intent.key_info_type", 0);
+                    _keyType = (KeyType)Intent.GetIntExtra(Intents.KEY_INFO_TYPE, 0);
                 }
                 return _keyType.Value;
             }
@@ -134,7 +134,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if(requestCode == 0 && resultCode == Result.Ok)
+            if(requestCode == RequestCodes.KEY_DETAILS_ACTIVITY && resultCode == Result.Ok)
             {
                 SetResult(resultCode);
                 Finish();
@@ -245,7 +245,7 @@ namespace Ralsaza.Client.Android.Activities.Passage.ApiV1.Keys
                 return;
             }
 
-            StartActivityForResult(new Intent(this, typeof(KeyDetailsActivity)).PutExtra("com.ralsaza.intent.key_info_id", KeyId).PutExtra("com.ralsaza.intent.key_info_type", (int)_key.Type), 0);
+            StartActivityForResult(new Intent(this, typeof(KeyDetailsActivity)).PutExtra(Intents.KEY_INFO_ID, KeyId).PutExtra(Intents.KEY_INFO_TYPE, (int)_key.Type), RequestCodes.KEY_DETAILS_ACTIVITY);
         }
 
         private void OnAccept()
