@@ -182,7 +182,7 @@ namespace Ralsaza.Client.Android.Widgets
             _animFlashingDoorNotClosed.Cancel();
         }
 
-        public bool OnDown(MotionEvent arg0)
+        public bool OnDown(MotionEvent e)
         {
             _isPressed = true;
             Invalidate();
@@ -213,9 +213,9 @@ namespace Ralsaza.Client.Android.Widgets
             return false;
         }
 
-        public void OnLongPress(MotionEvent arg0) { }
+        public void OnLongPress(MotionEvent e) { }
 
-        public bool OnScroll(MotionEvent arg0, MotionEvent arg1, float distX, float distY)
+        public bool OnScroll(MotionEvent event1, MotionEvent event2, float distX, float distY)
         {
             if (_status != LockButtonStatus.DoorIsUnlocked)
             {

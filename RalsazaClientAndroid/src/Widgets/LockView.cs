@@ -45,7 +45,7 @@ namespace Ralsaza.Client.Android.Widgets
 
         public LockView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            _backgroundColor = (int)Resources.GetColor(Resource.Drawable.lock_background);
+            _backgroundColor = Resources.GetColor(Resource.Drawable.lock_background);
 
             _lockPartText = new LockPartText(Resources, PassageStrings.DoorIsLocked, 25f);
             _lockPartRing = new LockPartRing(Resources);

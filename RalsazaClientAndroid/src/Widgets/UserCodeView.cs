@@ -37,8 +37,8 @@ namespace Ralsaza.Client.Android.Widgets
 
             for (var i = 0; i < _digits.Length; i++)
             {
-                var pin = _digits[i];
-                pin.KeyPress += (sender, e) =>
+                var digit = _digits[i];
+                digit.KeyPress += (sender, e) =>
                 {
                     // Starts as unhandled so that digit keys reach the field; only the key-down of
                     // Enter or Delete is consumed.

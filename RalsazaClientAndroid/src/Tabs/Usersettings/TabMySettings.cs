@@ -67,8 +67,7 @@ namespace Ralsaza.Client.Android.Tabs.Usersettings
                     : AccountStrings.AccountType_Limited);  
             }
 
-            var lastArrival = this.Account.AccountCreatedTime;
-            this._userCreated.Text = string.Format(AccountStrings.CreatedX, lastArrival);
+            this._userCreated.Text = string.Format(AccountStrings.CreatedX, this.Account.AccountCreatedTime);
         }
 
         private void OnChangePassword(object sender, EventArgs e)

@@ -222,12 +222,12 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 			};
 			animateBatteryIndicatorIn.SetDuration(500);
 
-			ObjectAnimator animatHideLockText = ObjectAnimator.OfInt(_lockPartText, "Alpha", 0);
-			animatHideLockText.Update += (s, e) =>
+			ObjectAnimator animateHideLockText = ObjectAnimator.OfInt(_lockPartText, "Alpha", 0);
+			animateHideLockText.Update += (s, e) =>
 			{
 				_view.Invalidate();
 			};
-			animatHideLockText.SetDuration(500);
+			animateHideLockText.SetDuration(500);
 
 			AnimatorSet animatorSet = new AnimatorSet();
 
@@ -237,22 +237,14 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 				.With(animateRingOut)
 				.With(animateLockIn)
 				.With(animateBatteryIndicatorIn)
-				.With(animatHideLockText);
+				.With(animateHideLockText);
 
 			return animatorSet;
 		}
 
 		private AnimatorSet CreateUnlockedDoorAnimation()
 		{
-			ObjectAnimator animate = ObjectAnimator.OfInt(_view, "Color", Resources.GetColor(Resource.Color.LockBackgroundUnlocked));
-			animate.SetEvaluator(new ArgbEvaluator());
-			animate.Update += (s, e) =>
-			{
-				_view.Invalidate();
-			};
-			animate.SetDuration(500);
-
-			ObjectAnimator animateColorHighlight = ObjectAnimator.OfInt(_lockPartRing, "Color", Resources.GetColor(Resource.Color.LockUnlocked));
+			ObjectAnimator animateColorHighlight = ObjectAnimator.OfInt(_view, "Color", Resources.GetColor(Resource.Color.LockBackgroundUnlocked));
 			animateColorHighlight.SetEvaluator(new ArgbEvaluator());
 			animateColorHighlight.Update += (s, e) =>
 			{
@@ -260,13 +252,21 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 			};
 			animateColorHighlight.SetDuration(500);
 
-			ObjectAnimator animateUnlockedColor = ObjectAnimator.OfInt(_lockPartBody, "Color", Resources.GetColor(Resource.Color.LockUnlocked));
-			animateUnlockedColor.SetEvaluator(new ArgbEvaluator());
-			animateUnlockedColor.Update += (s, e) =>
+			ObjectAnimator animateColorRing = ObjectAnimator.OfInt(_lockPartRing, "Color", Resources.GetColor(Resource.Color.LockUnlocked));
+			animateColorRing.SetEvaluator(new ArgbEvaluator());
+			animateColorRing.Update += (s, e) =>
 			{
 				_view.Invalidate();
 			};
-			animateUnlockedColor.SetDuration(500);
+			animateColorRing.SetDuration(500);
+
+			ObjectAnimator animateColorBody = ObjectAnimator.OfInt(_lockPartBody, "Color", Resources.GetColor(Resource.Color.LockUnlocked));
+			animateColorBody.SetEvaluator(new ArgbEvaluator());
+			animateColorBody.Update += (s, e) =>
+			{
+				_view.Invalidate();
+			};
+			animateColorBody.SetDuration(500);
 
 			ObjectAnimator animateRingOut = ObjectAnimator.OfFloat(_lockPartRing, "Y", -62.0f);
 			animateRingOut.SetInterpolator(new DecelerateInterpolator());
@@ -292,22 +292,22 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 			};
 			animateBatteryIndicatorOut.SetDuration(500);
 
-			ObjectAnimator animatHideLockText = ObjectAnimator.OfInt(_lockPartText, "Alpha", 0);
-			animatHideLockText.Update += (s, e) =>
+			ObjectAnimator animateHideLockText = ObjectAnimator.OfInt(_lockPartText, "Alpha", 0);
+			animateHideLockText.Update += (s, e) =>
 			{
 				_view.Invalidate();
 			};
-			animatHideLockText.SetDuration(500);
+			animateHideLockText.SetDuration(500);
 
 			AnimatorSet animatorSet = new AnimatorSet();
 
-			animatorSet.Play(animate)
-				.With(animateColorHighlight)
-				.With(animateUnlockedColor)
+			animatorSet.Play(animateColorHighlight)
+				.With(animateColorRing)
+				.With(animateColorBody)
 				.With(animateRingOut)
 				.With(animateLockOut)
 				.With(animateBatteryIndicatorOut)
-				.With(animatHideLockText);
+				.With(animateHideLockText);
 
 			return animatorSet;
 		}

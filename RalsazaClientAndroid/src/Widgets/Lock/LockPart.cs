@@ -85,7 +85,7 @@ namespace Ralsaza.Client.Android.Widgets.Lock
 		[Java.Interop.ExportAttribute]
 		public int getColor()
 		{
-			return (int)_lockPaint.Color;
+			return _lockPaint.Color;
 		}
 
 		[Java.Interop.ExportAttribute]

@@ -64,7 +64,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
             if (resultListKeyInLock.HasValue)
             {
                 _keys = resultListKeyInLock.Right;
-                _listViewKeys.Adapter = new UsersArrayAdapter(Activity, _keys, OnActivateOrDeactivate);
+                _listViewKeys.Adapter = new KeysArrayAdapter(Activity, _keys, OnActivateOrDeactivate);
             }
         }
 
@@ -78,7 +78,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
                 _keys = Enumerable.Empty<KeyInLock>();
             }
 
-            _listViewKeys.Adapter = new UsersArrayAdapter(Activity, _keys, OnActivateOrDeactivate);
+            _listViewKeys.Adapter = new KeysArrayAdapter(Activity, _keys, OnActivateOrDeactivate);
         }
 
         /*
@@ -101,7 +101,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
         /*
          * Adapter with key images
          */
-        private sealed class UsersArrayAdapter : ArrayAdapter<KeyInLock>
+        private sealed class KeysArrayAdapter : ArrayAdapter<KeyInLock>
         {
             /*
              * Fields
@@ -109,7 +109,7 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
             private readonly IEnumerable<KeyInLock> _values;
             private readonly Action<KeyInLock> _activateOrDeactivateAction;
 
-            public UsersArrayAdapter(Context context, IEnumerable<KeyInLock> values, Action<KeyInLock> activateOrDeactivateAction) : base(context, Resource.Layout.Passage_Fragment_Keys_KeyView1, values.ToList())
+            public KeysArrayAdapter(Context context, IEnumerable<KeyInLock> values, Action<KeyInLock> activateOrDeactivateAction) : base(context, Resource.Layout.Passage_Fragment_Keys_KeyView1, values.ToList())
             {
                 _values = values;
                 _activateOrDeactivateAction = activateOrDeactivateAction;

@@ -2,13 +2,12 @@ using Ralsaza.Client.Android.Activities.Passage.ApiV0;
 using Ralsaza.Client.Android.Widgets;
 using Ralsaza.Client.Model;
 using global::Android.Views;
-using dm = Ralsaza.Client.Android.Widgets.DoormanActionBar;
 
 namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 {
     abstract class TabPassageBase : TabBase
     {
-        protected abstract dm.Data ActionBarData { get; }
+        protected abstract DoormanActionBar.Data ActionBarData { get; }
 
         LockActivity LockActivity
         {

@@ -115,8 +115,8 @@ namespace Ralsaza.Client.Android.Tabs.Passage.ApiV0
 
         private async void OnLockDoor(object sender, System.EventArgs e)
         {
-            var resultError = await Api.LockAsync();
-            if (resultError.HasValue)
+            var resultLock = await Api.LockAsync();
+            if (resultLock.HasValue)
             {
                 //
                 // Visualization.
